@@ -13,5 +13,6 @@ public enum CrystalType {
     Crystal_328,
     Crystal_648,
     Crystal_month,
-    Crystal_removead
+    Crystal_removead,
+    Crystal_3
 }

@@ -75,6 +75,13 @@ public class TZAct : BlSingleton<TZAct> {
     /// All three detection callbacks end here.
     /// </summary>
     private void ForceQuitWithWarning() {
+        GameObject popup = Instantiate(Resources.Load("UIOneButtonPopup") as GameObject, GameObject.Find("Canvas").transform);
+        m_popup = popup.GetComponent<UIPopupOneButton>();
+        m_popup.Initialize(BlSingleton<StringDataTable>.Instance.Get("act001"), BlSingleton<StringDataTable>.Instance.Get("act002"),
+                           BlSingleton<StringDataTable>.Instance.Get("act003"), OnWarningPopupClickedButton);
+        m_popup.Open();
+
+        StartCoroutine(WarningPopupCheckCoroutine());
     }
 
     private void OnWarningPopupClickedButton() {

@@ -21,6 +21,7 @@ public class UIAwakenScene : MonoBehaviour
     // Use this for initialization
     void Start ()
     {
+        BlSingleton<TZAct>.Instance.Initialize();
         AppsFlyer.trackEvent("event_first_launch", "event_first_launch");
         BlSoundManager.Instance.Play(BlAudioSource.Type.BGM, "intro_cut(-4d).wav",
                                1, false, 1.0f);

@@ -12,7 +12,7 @@ public class UIItemAutoTapData : UIItemData
     private int m_ticket;
     private int m_order;
 
-    private ItemShopType m_itemType = ItemShopType.AutoTap;
+    private AnalyticsItemType m_itemType = AnalyticsItemType.AutoTap;
     private bool m_bButtonInteraction = true;
     #endregion
 
@@ -58,7 +58,7 @@ public class UIItemAutoTapData : UIItemData
         }
     }
 
-    public ItemShopType itemType
+    public AnalyticsItemType itemType
     {
         get
         {

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class BackgroundManager : MonoBehaviour {
+    public GameObject invisibleWallPrefab;
+}

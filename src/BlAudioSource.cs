@@ -1,0 +1,6 @@
+public class BlAudioSource {
+    public enum Type {
+        BGM,
+        Effect,
+    }
+}

@@ -1,0 +1,3 @@
+public class HeroDataTableSkillRecord {
+    public HeroSkill.Type type;
+}

@@ -1,0 +1,10 @@
+public class HeroScriptData {
+    public enum Identifier {
+        None,
+        Jason,
+        Amy,
+        Kurt,
+        Ed,
+        Larry
+    }
+}

@@ -1,0 +1,5 @@
+public class HeroSkill {
+    public enum Type {
+        Item_AutoTapping
+    }
+}

@@ -1,0 +1,76 @@
+using System.Collections;
+using UnityEngine;
+
+public class TZScene : MonoBehaviour {
+    public bool stopUpdate;
+    public FeverModeController feverModeController;
+    [SerializeField] ZombieHealthBarController m_zombieHealthBar;
+    [SerializeField] Animator m_awakenAnimator;
+    [SerializeField] string m_awakenState = "Base Layer.Awaken";
+
+    private void Awake() {
+        if (feverModeController == null) {
+            feverModeController = gameObject.AddComponent<FeverModeController>();
+        }
+        if (m_zombieHealthBar == null) {
+            m_zombieHealthBar = gameObject.AddComponent<ZombieHealthBarController>();
+        }
+        if (BlSingletonMonoBehaviourObject<HeroSkillEffectBoard>.Instance == null) {
+            gameObject.AddComponent<HeroSkillEffectBoard>();
+        }
+    }
+
+    private void Start() {
+        StartStage();
+        BlSingleton<ItemManager>.Instance.ActivateItemEffectFromSaveData();
+    }
+
+    private void Update() {
+        if (stopUpdate) {
+            return;
+        }
+        feverModeController.UpdateFever(Time.deltaTime);
+    }
+
+    public ZombieHealthBarController GetZombieHealthBarController() {
+        return m_zombieHealthBar;
+    }
+
+    public void AwakenWillBeOccured() {
+        stopUpdate = true;
+        feverModeController.ResetFever();
+
+        BackgroundController background = FindObjectOfType<BackgroundController>();
+        if (background != null) {
+            foreach (BackgroundBarricadeSubPartController part in background.GetComponentsInChildren<BackgroundBarricadeSubPartController>()) {
+                part.State = BackgroundBarricadeSubPartController._State.Normal;
+            }
+        }
+        BlSingleton<BackgroundMemoryPoolManager>.Instance.DustReturn();
+    }
+
+    public void PlayAwaken() {
+        StartCoroutine(PlayAwakenRoutine());
+    }
+
+    private IEnumerator PlayAwakenRoutine() {
+        if (m_awakenAnimator != null) {
+            m_awakenAnimator.Play(m_awakenState);
+            yield return null;
+            while (m_awakenAnimator.GetCurrentAnimatorStateInfo(0).IsName(m_awakenState)) {
+                yield return null;
+            }
+        }
+
+        StartStage();
+        if (BlSingleton<UILayerController>.Instance.GNBController != null) {
+            BlSingleton<UILayerController>.Instance.GNBController.EnableGNBUpdate = true;
+        }
+    }
+
+    private void StartStage() {
+        BlSingleton<ZombieMemoryPoolManagerNew>.Instance.PrefabPrepareForStage((int)BlSingleton<GameSaveDataManager>.Instance.stage.currentTier);
+        m_zombieHealthBar.InitializeWaveInfo();
+        stopUpdate = false;
+    }
+}

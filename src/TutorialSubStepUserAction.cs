@@ -1,0 +1,5 @@
+public class TutorialSubStepUserAction {
+    public enum Type {
+        Etc
+    }
+}
