@@ -13,7 +13,6 @@ public static partial class Scenes {
     static UILayer BuildShopLayer(Transform layers) { return null; }
     static void BuildRemoveAdBanner(Transform side) { }
     static void RegisterShopPrefabs() { }
-    static void BuildHeroBar(Transform canvas) { }
     static void BuildServices(Transform canvas, Transform gmb) { }
     static void RegisterServicePrefabs() { }
 }

@@ -26,6 +26,12 @@ public class UIHeroSelectController : MonoBehaviour
         get { return m_heroSelectTaps; }
     }
 
+    private void OnEnable()
+    {
+        Initialize();
+        CheckUnlockableHeroes();
+    }
+
     public void Initialize()
     {
         for (int i = 0; i < m_heroSelectTaps.Length; i++)
