@@ -14,6 +14,4 @@ public static partial class Scenes {
     static void BuildRemoveAdBanner(Transform side) { }
     static void RegisterShopPrefabs() { }
     static void BuildHeroBar(Transform canvas) { }
-    static void BuildServices(Transform canvas, Transform gmb) { }
-    static void RegisterServicePrefabs() { }
 }
