@@ -13,6 +13,4 @@ public static partial class Scenes {
     static UILayer BuildShopLayer(Transform layers) { return null; }
     static void BuildRemoveAdBanner(Transform side) { }
     static void RegisterShopPrefabs() { }
-    static void BuildServices(Transform canvas, Transform gmb) { }
-    static void RegisterServicePrefabs() { }
 }
