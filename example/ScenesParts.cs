@@ -2,8 +2,6 @@
 using UnityEngine;
 
 public static partial class Scenes {
-    static void BuildIntro() { Ui("Canvas", null); }
-    static void RegisterIntroPrefabs() { }
     static void BuildBackground() { }
     static void RegisterBackgroundPrefabs() { }
     public static void Drop(float x) { }

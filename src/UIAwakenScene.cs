@@ -49,6 +49,7 @@ public class UIAwakenScene : MonoBehaviour
         isLoading = true;
         // Set at the start of loading, so any later visit to the intro can be skipped.
         BlSingleton<GameSaveDataManager>.Instance.awaken.introSceneWatch = true;
+        BlSingleton<GameSaveDataManager>.Instance.FileSave();
 
 
         BlSingleton<StatisticsDataManager>.Instance.battleSceneStatistics.SetTier( 1 );

@@ -5,9 +5,10 @@ using UnityEngine;
 /// kept across scene loads and active while shown.
 /// </summary>
 public static class UIInGameLoadingController {
-    private static GameObject s_overlay;
+    private static GameObject s_overlay, s_scene;
 
-    public static void Show() { Overlay().SetActive(true); }
+    // The scene's Canvas: when the load has replaced it the overlay hides itself, as the loader's coroutine ends with its scene.
+    public static void Show() { s_scene = GameObject.Find("Canvas"); Overlay().SetActive(true); }
 
     public static void Hide() { Overlay().SetActive(false); }
 
@@ -16,7 +17,10 @@ public static class UIInGameLoadingController {
             GameObject prefab = Resources.Load<GameObject>("UIInGameLoading");
             s_overlay = prefab != null ? Object.Instantiate(prefab) : new GameObject("UIInGameLoading");
             Object.DontDestroyOnLoad(s_overlay);
+            s_overlay.AddComponent<AutoHide>();
         }
         return s_overlay;
     }
+
+    private class AutoHide : MonoBehaviour { void Update() { if (s_scene == null) Hide(); } }
 }
