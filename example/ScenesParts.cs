@@ -8,8 +8,6 @@ public static partial class Scenes {
     static void RegisterBackgroundPrefabs() { }
     public static void Drop(float x) { }
     public static void Lift() { }
-    static UILayer BuildImplantLayer(Transform layers) { return null; }
-    static void RegisterImplantPrefabs() { }
     static UILayer BuildShopLayer(Transform layers) { return null; }
     static void BuildRemoveAdBanner(Transform side) { }
     static void RegisterShopPrefabs() { }
