@@ -4,10 +4,6 @@ using UnityEngine;
 public static partial class Scenes {
     static void BuildIntro() { Ui("Canvas", null); }
     static void RegisterIntroPrefabs() { }
-    static void BuildBackground() { }
-    static void RegisterBackgroundPrefabs() { }
-    public static void Drop(float x) { }
-    public static void Lift() { }
     static UILayer BuildImplantLayer(Transform layers) { return null; }
     static void RegisterImplantPrefabs() { }
     static UILayer BuildShopLayer(Transform layers) { return null; }
