@@ -10,9 +10,6 @@ public static partial class Scenes {
     public static void Lift() { }
     static UILayer BuildImplantLayer(Transform layers) { return null; }
     static void RegisterImplantPrefabs() { }
-    static UILayer BuildShopLayer(Transform layers) { return null; }
-    static void BuildRemoveAdBanner(Transform side) { }
-    static void RegisterShopPrefabs() { }
     static void BuildHeroBar(Transform canvas) { }
     static void BuildServices(Transform canvas, Transform gmb) { }
     static void RegisterServicePrefabs() { }

@@ -9,6 +9,13 @@ public class InfoSideController : MonoBehaviour {
 
     private List<GameObject> m_banners = new List<GameObject>();
 
+    // The scene's banners join the list themselves (the remove-ad one only before its purchase).
+    private void Start() {
+        foreach (UISideInfoRemoveAd banner in GetComponentsInChildren<UISideInfoRemoveAd>(true)) {
+            banner.CreateUIRemoveAD();
+        }
+    }
+
     public void Add(GameObject go) {
         if (m_banners.Contains(go)) {
             return;
