@@ -171,6 +171,8 @@ public class UIAwakenLayer : UILayer
         BlSingleton<UINotificationManager>.Instance.ResetAllObject();
         BlSingleton<ItemManager>.Instance.ActivateItemEffectFromSaveData();
 
+        // Hidden first: the implant layer would record it open and show the spent reward again.
+        m_rectTransform.gameObject.SetActive( false );
         BlSingleton<UILayerController>.Instance.SetCurrentlayer(UILayerController.GNBLayer.None, null);
 
         //연출 재생
