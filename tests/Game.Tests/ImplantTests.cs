@@ -98,6 +98,16 @@ public class ImplantTests : GameTest {
         Frames(10);
         Assert.Equal(310f, Row(0).transform.localPosition.y);
         Assert.Null(GameObject.Find(L + "/AwakenPanel"));
+
+        BlSingleton<GameSaveDataManager>.Instance.stage.currentTier = 10;
+        Frames(15);
+        EngineHost.Click(B(L + "/AwakenButton"));
+        Frames(10);
+        EngineHost.Click(gnb);
+        Frames(10);
+        EngineHost.Click(gnb);
+        Frames(10);
+        Assert.NotNull(GameObject.Find(L + "/AwakenPanel"));
     }
 
     [Fact]
