@@ -90,7 +90,7 @@ public class UIImplantLayer : UILayer
 	protected override void OnAwake()
 	{
 		m_table = GetComponentInChildren<BlTable>();
-		m_awakenLayer = GetComponentInChildren<UIAwakenLayer>(includeInactive: true);
+		m_awakenLayer = GetComponentInChildren<UIAwakenLayer>();
 		m_awakenLayer.gameObject.SetActive(value: false);
 		if (m_awakenBackground != null)
 		{
