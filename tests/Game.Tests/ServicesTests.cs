@@ -114,10 +114,10 @@ public class ServicesTests : GameTest {
 
     [Fact]
     public void PatchNumberIsTheSavedOneElseTheEmbeddedOne() {
-        Assert.Equal("zapzombies_patch_18", PatchInfo.AppliedPatchVersion);
+        Assert.Equal("embeded_patch_18", PatchInfo.AppliedPatchVersion);
         PlayerPrefs.SetInt("patchtable", 21);
         Assert.Equal(21, PatchInfo.PatchNumber);
-        Assert.Equal("zapzombies_patch_21", PatchInfo.AppliedPatchVersion);
+        Assert.Equal("embeded_patch_21", PatchInfo.AppliedPatchVersion);
         Assert.Equal("abc", MKUtils.AdjustPatchString(" A\tB\nc \n"));
     }
 }
