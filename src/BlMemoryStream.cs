@@ -7,8 +7,6 @@ public class BlMemoryStream {
     private int m_position;
 
     public BlStreamType StreamType { get; set; }
-    public int Length { get { return m_length; } }
-    public bool IsEnd { get { return m_position >= m_length; } }
 
     public BlMemoryStream() {
         m_buffer = new byte[64];

@@ -10,7 +10,6 @@ using CodeStage.AntiCheat.ObscuredTypes;
 public static class SaveFileHelper {
     public static void WriteFile(string fileName, BlMemoryStreamHandler[] sections) {
         BlMemoryStream stream = new BlMemoryStream();
-        stream.StreamType = BlStreamType.WriteType;
         foreach (BlMemoryStreamHandler section in sections) section.WriteTo(stream);
         File.WriteAllBytes(Path.Combine(Application.persistentDataPath, fileName), stream.ToArray());
     }
@@ -20,7 +19,6 @@ public static class SaveFileHelper {
         string path = Path.Combine(Application.persistentDataPath, fileName);
         if (File.Exists(path) == false) return;
         BlMemoryStream stream = new BlMemoryStream(File.ReadAllBytes(path));
-        stream.StreamType = BlStreamType.ReadType;
         stream.SeekToBegin();
         foreach (BlMemoryStreamHandler section in sections) section.ReadFrom(stream);
     }
