@@ -49,8 +49,10 @@ public static class Program {
     }
 
     static void Click(string path) {
-        GameObject go = GameObject.Find(path);
-        Button button = go == null ? null : go.GetComponent<Button>();
+        string[] p = path.Split('#');
+        int n = p.Length > 1 ? int.Parse(p[1]) : 1;
+        Transform[] found = Array.FindAll(UnityEngine.Object.FindObjectsOfType<Transform>(), t => ("/" + PathOf(t)).EndsWith("/" + p[0]));
+        Button button = n < 1 || n > found.Length ? null : found[n - 1].GetComponent<Button>();
         if (button == null) Console.WriteLine("no button at " + path);
         else if (!EngineHost.Click(button)) Console.WriteLine("not interactable: " + path);
         Frames(1);

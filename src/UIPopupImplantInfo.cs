@@ -91,6 +91,8 @@ public class UIPopupImplantInfo : UIPopup
 
 		BlSingleton<GameSaveDataManager>.Instance.resource.crystal.Use(costCrystal);
 		BlSingleton<StatisticsDataManager>.Instance.itemStatistics.SetUsedCrystal(costCrystal);
+		BlSingleton<GameSaveDataManager>.Instance.FileSave();
+		BlSingleton<StatisticsDataManager>.Instance.FileSave();
 
 		// Refresh UI !
 		if (m_implantTableUser != null) 

@@ -188,5 +188,6 @@ public class ImplantTests : GameTest {
         Assert.Equal(10, BlSingleton<GameSaveDataManager>.Instance.resource.crystal.Get());
         Assert.Equal(140, BlSingleton<StatisticsDataManager>.Instance.itemStatistics.usedCrystal);
         Assert.False(Row(1).gameObject.activeSelf);
+        Assert.Equal(new[] { 5 }, new GameObject("reload").AddComponent<GameSaveDataManager>().gnb_implant.openImplant.ToArray());
     }
 }
