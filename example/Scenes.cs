@@ -1,5 +1,6 @@
 // The scenes and prefabs that Unity's scene and prefab files would hold, built in code with the
 // serialized fields and onClick listeners the scenes set. Each part of the play scene is in its own file.
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -23,7 +24,6 @@ public static partial class Scenes {
         BuildBackground();
         GameObject scene = new GameObject("TZScene");
         scene.AddComponent<FeverModeController>();
-        scene.AddComponent<ZombieHealthBarController>();
         scene.AddComponent<TZScene>().feverModeController = scene.GetComponent<FeverModeController>();
 
         Transform canvas = Ui("Canvas", null).transform;
@@ -74,6 +74,9 @@ public static partial class Scenes {
         image.sprite = sprite;
         return image;
     }
+
+    // Unity's serializer sets the private [SerializeField] fields.
+    static void Set(object o, string field, object v) { o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(o, v); }
 
     // Prefab buttons must take method groups of components inside the prefab, so Instantiate re-points them.
     public static Button Btn(string name, Transform parent, UnityAction onClick, float x = 0f, float y = 0f) {

@@ -1,12 +1,9 @@
 // The awaken (rebirth) panel inside the implant layer: the reward lines, the normal and super buttons.
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 
 public static partial class Scenes {
     static UIAwakenLayer BuildAwakenPanel(Transform implantLayer) {
-        // Unity's serializer sets the private [SerializeField] fields.
-        void Set(object o, string field, object v) { o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(o, v); }
         // Left active: UIImplantLayer finds it among its active children on Awake, then hides it.
         GameObject go = Ui("AwakenPanel", implantLayer, 0f, 0f, 600f, 800f);
         Transform t = go.transform;

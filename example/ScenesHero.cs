@@ -1,11 +1,8 @@
 // The hero tab bar: five tabs (Jason..Larry), the selection frame and the unlock glow.
-using System.Reflection;
 using UnityEngine;
 
 public static partial class Scenes {
     static void BuildHeroBar(Transform canvas) {
-        // Unity's serializer sets the private [SerializeField] fields.
-        void Set(object o, string field, object v) { o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(o, v); }
         GameObject bar = Ui("HeroBar", canvas, 0f, -400f, 500f, 100f);
         bar.SetActive(false);
         UIHeroSelectController controller = bar.AddComponent<UIHeroSelectController>();

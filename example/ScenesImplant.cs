@@ -1,12 +1,9 @@
 // The implant layer (list, guide, awaken panel, sell popup) and its row prefab.
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 
 public static partial class Scenes {
     static GameObject s_implantCell;
-
-    static void ImpSet(object o, string field, object v) { o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(o, v); }
 
     static UILayer BuildImplantLayer(Transform layers) {
         GameObject go = Ui("ImplantLayer", layers, 0f, 0f, 720f, 1000f);
@@ -25,20 +22,20 @@ public static partial class Scenes {
         BuildAwakenPanel(t);
         layer.m_awakenButton = LayerButton("AwakenButton", t, layer.OnAwakenClick);
         layer.m_pullUpButton = DoubleTextButton("PullUpButton", t, layer.OnPullUpImplantClick);
-        ImpSet(layer, "m_awakenTitle", Label("AwakenTitle", t));
-        ImpSet(layer, "m_awakenExplainText", Label("AwakenExplain", t));
+        Set(layer, "m_awakenTitle", Label("AwakenTitle", t));
+        Set(layer, "m_awakenExplainText", Label("AwakenExplain", t));
         Label("Text", Btn("TestButton", t, layer.AddTestBioChip).transform).text = "+90000000";
         Transform ex = Ui("Explain", t).transform;
         UIImplantExplain explain = ex.gameObject.AddComponent<UIImplantExplain>();
-        foreach (string f in new[] { "m_explainText", "m_effect1Text", "m_effect2Text", "m_effect3Text" }) ImpSet(explain, f, Label(f.Substring(2), ex));
+        foreach (string f in new[] { "m_explainText", "m_effect1Text", "m_effect2Text", "m_effect3Text" }) Set(explain, f, Label(f.Substring(2), ex));
         GameObject pop = Ui("PopupImplantInfo", t);
         pop.SetActive(false);
         Transform p = pop.transform;
         UIPopupImplantInfo popup = pop.AddComponent<UIPopupImplantInfo>();
         popup.m_popupTitleText = Label("Title", p);
-        ImpSet(popup, "m_implantIcon", Picture("Icon", p));
-        foreach (string f in new[] { "m_headContextText", "m_tailContextText", "m_implantNameText", "m_implantLevelText", "m_implantAbilityText" }) ImpSet(popup, f, Label(f.Substring(2), p));
-        ImpSet(popup, "m_button", DoubleTextButton("Button", p, popup.OnButtonClicked));
+        Set(popup, "m_implantIcon", Picture("Icon", p));
+        foreach (string f in new[] { "m_headContextText", "m_tailContextText", "m_implantNameText", "m_implantLevelText", "m_implantAbilityText" }) Set(popup, f, Label(f.Substring(2), p));
+        Set(popup, "m_button", DoubleTextButton("Button", p, popup.OnButtonClicked));
         layer.popupImplantInfo = popup;
         return layer;
     }
@@ -58,7 +55,7 @@ public static partial class Scenes {
         UISpreadButton spread = cell.m_levelUpButton.gameObject.AddComponent<UISpreadButton>();
         spread.m_spreadObject = Picture("Spread", cell.m_levelUpButton.transform, Art("Spread")).gameObject;
         spread.m_spreadObject.SetActive(false);
-        ImpSet(cell, "m_uiSpreadButton", spread);
+        Set(cell, "m_uiSpreadButton", spread);
         Animator effect = cell.m_implantLevelUpEffect = Picture("LevelUpEffect", r, Art("LevelUpEffect")).gameObject.AddComponent<Animator>();
         effect.AddState("None", 0f, "LevelUp");
         effect.AddState("LevelUp", 0.5f, "None");

@@ -39,9 +39,7 @@ public class SystemDataTableRecord {
         GNB_Awaken_MinimumTierIdentifierToOpen,
         NormalWaveCountInTier,
         MineMaxGoldBase,
-        MineMaxGoldIncreaseRate,
-        FeverModeRequireTouchCount,
-        FeverModeDuration
+        MineMaxGoldIncreaseRate
     }
 
     public double value;

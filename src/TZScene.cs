@@ -1,12 +1,9 @@
-using System.Collections;
 using UnityEngine;
 
 public class TZScene : MonoBehaviour {
     public bool stopUpdate;
     public FeverModeController feverModeController;
     [SerializeField] ZombieHealthBarController m_zombieHealthBar;
-    [SerializeField] Animator m_awakenAnimator;
-    [SerializeField] string m_awakenState = "Base Layer.Awaken";
 
     private void Awake() {
         if (feverModeController == null) {
@@ -25,20 +22,12 @@ public class TZScene : MonoBehaviour {
         BlSingleton<ItemManager>.Instance.ActivateItemEffectFromSaveData();
     }
 
-    private void Update() {
-        if (stopUpdate) {
-            return;
-        }
-        feverModeController.UpdateFever(Time.deltaTime);
-    }
-
     public ZombieHealthBarController GetZombieHealthBarController() {
         return m_zombieHealthBar;
     }
 
     public void AwakenWillBeOccured() {
         stopUpdate = true;
-        feverModeController.ResetFever();
 
         BackgroundController background = FindObjectOfType<BackgroundController>();
         if (background != null) {
@@ -50,18 +39,6 @@ public class TZScene : MonoBehaviour {
     }
 
     public void PlayAwaken() {
-        StartCoroutine(PlayAwakenRoutine());
-    }
-
-    private IEnumerator PlayAwakenRoutine() {
-        if (m_awakenAnimator != null) {
-            m_awakenAnimator.Play(m_awakenState);
-            yield return null;
-            while (m_awakenAnimator.GetCurrentAnimatorStateInfo(0).IsName(m_awakenState)) {
-                yield return null;
-            }
-        }
-
         StartStage();
         if (BlSingleton<UILayerController>.Instance.GNBController != null) {
             BlSingleton<UILayerController>.Instance.GNBController.EnableGNBUpdate = true;

@@ -3,7 +3,7 @@ using System.Text;
 using DG.Tweening;
 using UnityEngine;
 
-public enum SceneAnimation { None, ScaleUp, ScaleDown }
+public enum SceneAnimation { ScaleUp, ScaleDown }
 
 public enum EventLayer { WillBeOpen, Opened, WillBeClose, Closed }
 
@@ -67,10 +67,6 @@ public abstract class UILayer : BlMonoBehaviourObject {
     // A later Open or Close drops the end of an animation still running.
     private void Animate(SceneAnimation animation, Action finished) {
         int id = ++m_animationId;
-        if (animation == SceneAnimation.None) {
-            finished();
-            return;
-        }
         bool up = animation == SceneAnimation.ScaleUp;
         transform.localScale = up ? Vector3.zero : Vector3.one;
         transform.DOScale(up ? 1f : 0f, AnimationTime).OnComplete(() => {

@@ -7,7 +7,7 @@ using UnityEngine.UI;
 /// A popup window: scales in on Open and out on Close, and counts itself in UILayerController.PopupCount while shown.
 /// </summary>
 public abstract class UIPopup : BlMonoBehaviourObject {
-    public enum AnimationType { None, Scale }
+    public enum AnimationType { Scale }
 
     private const float AnimationTime = 0.2f;
 
@@ -31,32 +31,22 @@ public abstract class UIPopup : BlMonoBehaviourObject {
         gameObject.SetActive(true);
         CountPopup(true);
         transform.localScale = Vector3.zero;
-        Animate(OpenAnimationType(), 1f, null);
+        Animate(1f, null);
     }
 
     public void Close() {
         CountPopup(false);
-        Animate(CloseAnimationType(), 0f, OnFinishClosedAnimation);
+        Animate(0f, OnFinishClosedAnimation);
     }
 
-    private void Animate(AnimationType type, float scale, Action finished) {
+    private void Animate(float scale, Action finished) {
         int id = ++m_animationId;
-        if (type == AnimationType.None) {
-            transform.localScale = Vector3.one * scale;
-            if (finished != null) {
-                finished();
-            }
-            return;
-        }
         transform.DOScale(scale, AnimationTime).OnComplete(() => {
             if (id == m_animationId && finished != null) {
                 finished();
             }
         });
     }
-
-    // A popup hidden by another script stops counting too.
-    private void OnDisable() { CountPopup(false); }
 
     private void CountPopup(bool shown) {
         if (m_counted == shown) {

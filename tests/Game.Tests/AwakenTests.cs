@@ -71,7 +71,9 @@ public class AwakenTests : GameTest {
         Assert.Null(Layers.CurrentLayer);
         Assert.False(TZSceneHelper.Scene().stopUpdate);
         Assert.True(Layers.GNBController.EnableGNBUpdate);
-        Assert.Equal(36, (int)new GameObject("reload").AddComponent<GameSaveDataManager>().gnb_implant.bioChip);
+        GameSaveDataManager reload = new GameObject("reload").AddComponent<GameSaveDataManager>();
+        Assert.Equal(36, (int)reload.gnb_implant.bioChip);
+        Assert.Equal(new[] { false, true, false, false, false, false }, reload.gnb_heroes.gnb_heroes_opened.Select(b => (bool)b));
         // Opened again, the implant layer does not bring back the panel with the spent reward.
         Layers.SetCurrentlayer(UILayerController.GNBLayer.Implant, null);
         Frames(10);

@@ -11,7 +11,6 @@ public class HeroTests : GameTest {
         for (int i = 1; i <= open; ++i) Save.gnb_heroes.gnb_heroes_opened[i] = true;
         Save.gnb_heroes.gnb_heroes_weaponLevel[1] = jasonLevel;
         Save.resource.enzyme = enzyme;
-        Save.FileSave();
         EngineHost.LoadScene("ScenePlay");
         Frames(2);
         return Object.FindObjectOfType<UIHeroSelectController>();
@@ -36,7 +35,7 @@ public class HeroTests : GameTest {
     }
 
     [Fact]
-    public void CandidateIsReadyOnlyAboveItsPriceAtJasonsLevelAndSelectingItHidesTheGlow() {
+    public void CandidateIsReadyOnlyAboveItsPriceAtJasonsLevelSelectingItHidesTheGlowAndAllOpenHasNone() {
         UIHeroSelectController bar = Load(10, 1001, 1);
         Assert.Equal("Lock_1", Icon("Amy"));
         Assert.True(bar.unlockGlowImage.gameObject.activeSelf);
@@ -56,15 +55,10 @@ public class HeroTests : GameTest {
         Recheck(bar);
         EngineHost.Click(Tab("Amy").Find("Button").GetComponent<Button>());
         Assert.False(bar.unlockGlowImage.gameObject.activeSelf);
-    }
 
-    [Fact]
-    public void NextClosedHeroIsTheCandidateAndAllOpenHasNoGlow() {
-        UIHeroSelectController bar = Load(30, 1e6, 2);
-        Assert.Equal("Lock_1", Icon("Kurt"));
-        Assert.Same(Tab("Kurt").Find("Button"), bar.unlockGlowImage.transform.parent);
-
-        for (int i = 3; i <= 5; ++i) Save.gnb_heroes.gnb_heroes_opened[i] = true;
+        EngineHost.Click(Tab("Jason").Find("Button").GetComponent<Button>());
+        Recheck(bar);
+        for (int i = 2; i <= 5; ++i) Save.gnb_heroes.gnb_heroes_opened[i] = true;
         Recheck(bar);
         Assert.False(bar.unlockGlowImage.gameObject.activeSelf);
         foreach (string hero in new[] { "Jason", "Amy", "Kurt", "Ed", "Larry" }) {

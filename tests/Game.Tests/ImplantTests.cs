@@ -72,19 +72,7 @@ public class ImplantTests : GameTest {
     }
 
     [Fact]
-    public void AwakenButtonOpensFromTheMinimumTier() {
-        OpenLayer();
-        UILayerButton awaken = GameObject.Find(L + "/AwakenButton").GetComponent<UILayerButton>();
-        Assert.False(awaken.m_button.interactable);
-        Assert.Contains("Unlocks at stage 10", awaken.ButtonText.text);
-        BlSingleton<GameSaveDataManager>.Instance.stage.currentTier = 10;
-        Frames(16);
-        Assert.True(awaken.m_button.interactable);
-        Assert.DoesNotContain("Unlocks", awaken.ButtonText.text);
-    }
-
-    [Fact]
-    public void ScrollIsKeptAcrossLeavingAndReopening() {
+    public void ScrollIsKeptAcrossLeavingAndReopeningAndAwakenOpensFromTheMinimumTier() {
         for (int i = 0; i < 5; ++i) Seed(i);
         OpenLayer();
         GameObject.Find(L + "/Table").GetComponent<BlTable>().SetForceOffsetPosition(2);
@@ -98,10 +86,13 @@ public class ImplantTests : GameTest {
         Frames(10);
         Assert.Equal(310f, Row(0).transform.localPosition.y);
         Assert.Null(GameObject.Find(L + "/AwakenPanel"));
+        UILayerButton awaken = GameObject.Find(L + "/AwakenButton").GetComponent<UILayerButton>();
+        Assert.False(awaken.m_button.interactable);
+        Assert.Contains("Unlocks at stage 10", awaken.ButtonText.text);
 
         BlSingleton<GameSaveDataManager>.Instance.stage.currentTier = 10;
         Frames(15);
-        EngineHost.Click(B(L + "/AwakenButton"));
+        EngineHost.Click(awaken.m_button);
         Frames(10);
         EngineHost.Click(gnb);
         Frames(10);

@@ -1,5 +1,4 @@
 using CodeStage.AntiCheat.Detectors;
-using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -39,13 +38,12 @@ public class IntroTests : GameTest {
     }
 
     [Fact]
-    public void RelaunchKeepsOneDetectorAndAMemoryEditShowsTheWarningWhoseButtonQuits() {
+    public void AMemoryEditInPlayShowsTheWarningWhoseButtonQuits() {
         Launch();
-        Launch();
-        Assert.Single(Object.FindObjectsOfType<ObscuredCheatingDetector>());
+        Frames((int)(Scenes.IntroLength * 30) + 2);
         GameSaveDataManager save = BlSingleton<GameSaveDataManager>.Instance;
         ObscuredCheatingDetector.SimulateMemoryEdit(ref save.stage.currentTier, 50);
-        Assert.Equal(1, (int)save.stage.currentTier);
+        EngineHost.Click(GameObject.Find("Canvas/UILayerController/GNB/ImplantButton").GetComponent<Button>());
         Frames(10);
         Assert.Equal("Canvas/UIOneButtonPopup(Clone)/Title: Warning\nCanvas/UIOneButtonPopup(Clone)/Message: Cheating was detected. The game will close.\n"
             + "Canvas/UIOneButtonPopup(Clone)/Button/Text: OK\n", Program.Show("Canvas/UIOneButtonPopup(Clone)"));

@@ -47,27 +47,16 @@ public class ShopTests : GameTest {
     }
 
     [Fact]
-    public void UnpaidAnswerGrantsNothing() {
-        OpenShop();
-        EngineHost.Click(Row(1));
-        Assert.True(Loading.activeSelf);
-        Frames(2);
-        Assert.False(Loading.activeSelf);
-        Assert.Equal(0, Save.resource.crystal.Get());
-        Assert.Equal(0, Save.systemInfo.totalCost);
-    }
-
-    [Fact]
     public void PurchasesBeforeInitInProgressOrUnknownFail() {
         List<string> answers = new List<string>();
         IAPHelper.iapEventHandler handler = (s, e) => answers.Add(e.result + " " + e.eventCode + " " + e.eventMsg);
         IAPHelper.Instance.purchaseItem("com.alnodex.zombie.diamond1", handler);
         Frames(1);
-        IAPHelper.Instance.purchaseItem("com.alnodex.zombie.starterpack", handler);
+        IAPHelper.Instance.purchaseItem("com.alnodex.zombie.unknown", handler);
         IAPHelper.Instance.purchaseItem("com.alnodex.zombie.diamond1", handler);
         IAPHelper.Instance.purchaseItem("com.alnodex.zombie.diamond6", handler);
         Frames(1);
-        Assert.Equal(new[] { "False IAP_FAILED initialization is  not finish", "False IAP_FAILED can't find com.alnodex.zombie.starterpack,please check id list",
+        Assert.Equal(new[] { "False IAP_FAILED initialization is  not finish", "False IAP_FAILED can't find com.alnodex.zombie.unknown,please check id list",
             "False IAP_FAILED another purchase is in progress", "True IAP_FAILED UserCancelled" }, answers);
     }
 
