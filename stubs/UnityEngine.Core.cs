@@ -21,11 +21,9 @@ namespace UnityEngine {
         public static implicit operator bool(Object o) { return !(o is null) && !o.m_destroyed; }
         public override bool Equals(object o) { return ReferenceEquals(this, o); }
         public override int GetHashCode() { return RuntimeHelpers.GetHashCode(this); }
-        public override string ToString() { return name + " (" + GetType().FullName + ")"; }
         internal Object Copy() { return (Object)MemberwiseClone(); }
 
         public static void Destroy(Object obj, float t = 0f) { if (obj) EngineHost.s_destroy.Add(new KeyValuePair<Object, float>(obj, Time.time + t)); }
-        public static void DestroyImmediate(Object obj) { EngineHost.DestroyNow(obj); }
         public static void DontDestroyOnLoad(Object target) { EngineHost.GameObjectOf(target).transform.root.gameObject.m_keep = true; }
         public static T FindObjectOfType<T>() where T : Object { T[] all = FindObjectsOfType<T>(); return all.Length > 0 ? all[0] : null; }
         public static T[] FindObjectsOfType<T>() where T : Object {
@@ -99,7 +97,6 @@ namespace UnityEngine {
         public GameObject gameObject { get { return m_gameObject; } }
         public Transform transform { get { return m_gameObject.m_transform; } }
         public override string name { get { return m_gameObject.name; } set { m_gameObject.name = value; } }
-        public string tag { get { return m_gameObject.tag; } set { m_gameObject.tag = value; } }
         public T GetComponent<T>() { return m_gameObject.GetComponent<T>(); }
         public T GetComponentInChildren<T>(bool includeInactive = false) { return m_gameObject.GetComponentInChildren<T>(includeInactive); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return m_gameObject.GetComponentsInChildren<T>(includeInactive); }
@@ -119,9 +116,7 @@ namespace UnityEngine {
         public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, -1f); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { EngineHost.s_invokes.Add(new EngineHost.Call { owner = this, name = methodName, at = Time.time + time, rate = repeatRate }); }
         public void CancelInvoke() { EngineHost.s_invokes.RemoveAll(i => i.owner == this); }
-        public void CancelInvoke(string methodName) { EngineHost.s_invokes.RemoveAll(i => i.owner == this && i.name == methodName); }
         public bool IsInvoking() { return EngineHost.s_invokes.Exists(i => i.owner == this); }
-        public bool IsInvoking(string methodName) { return EngineHost.s_invokes.Exists(i => i.owner == this && i.name == methodName); }
         public Coroutine StartCoroutine(IEnumerator routine) {
             if (!m_gameObject.IsLive) { Debug.LogError("Coroutine couldn't be started because the game object '" + name + "' is inactive!"); return null; }
             Coroutine c = new Coroutine(this, routine);
@@ -129,21 +124,18 @@ namespace UnityEngine {
             if (!c.m_done) EngineHost.s_coroutines.Add(c);
             return c;
         }
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.m_done = true; }
-        public void StopCoroutine(IEnumerator routine) { foreach (Coroutine c in EngineHost.s_coroutines) if (c.m_owner == this && c.m_root == routine) c.m_done = true; }
         public void StopAllCoroutines() { foreach (Coroutine c in EngineHost.s_coroutines) if (c.m_owner == this) c.m_done = true; }
     }
 
     public sealed class Coroutine {
         static readonly object s_nextFrame = new object();
         internal MonoBehaviour m_owner;
-        internal IEnumerator m_root;
         internal Stack<IEnumerator> m_stack = new Stack<IEnumerator>();
         internal object m_wait;
         internal int m_frame;
         internal float m_since;
         internal bool m_done;
-        internal Coroutine(MonoBehaviour owner, IEnumerator routine) { m_owner = owner; m_root = routine; m_stack.Push(routine); }
+        internal Coroutine(MonoBehaviour owner, IEnumerator routine) { m_owner = owner; m_stack.Push(routine); }
         bool Ready() {
             if (Time.frameCount <= m_frame) return false;
             WaitForSeconds w = m_wait as WaitForSeconds;
@@ -199,19 +191,16 @@ namespace UnityEngine {
             if (worldPositionStays) { position = pos; m_localScale = p == null ? scale : Div(scale, p.lossyScale); }
             EngineHost.Refresh(gameObject);
         }
-        public int GetSiblingIndex() { return m_parent == null ? 0 : m_parent.m_children.IndexOf(this); }
         public void SetSiblingIndex(int index) {
             if (m_parent == null) return;
             List<Transform> l = m_parent.m_children;
             l.Remove(this);
             l.Insert(Math.Max(0, Math.Min(index, l.Count)), this);
         }
-        public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
     }
 
     public sealed class RectTransform : Transform {
         public Vector2 sizeDelta { get; set; } = new Vector2(100f, 100f);
-        public Vector2 anchoredPosition { get { return localPosition; } set { localPosition = new Vector3(value.x, value.y, localPosition.z); } }
     }
 
     public static class EngineHost {
@@ -235,7 +224,6 @@ namespace UnityEngine {
 
         public static void RunFrame(float deltaTime) {
             Time.frameCount++;
-            Time.unscaledDeltaTime = deltaTime;
             Time.deltaTime = deltaTime * Time.timeScale;
             Time.time += Time.deltaTime;
             Input.s_mouse = s_mouse;
@@ -285,8 +273,7 @@ namespace UnityEngine {
         public static GameObject CreatePrefab(string name) { GameObject g = new GameObject(name); g.m_asset = true; return g; }
         public static void RegisterPrefab(string resourcesPath, Object prefab) { s_prefabs[resourcesPath] = prefab; }
         public static void SetScreen(int width, int height) { Screen.width = width; Screen.height = height; }
-        public static void PressMouse() { PressMouse(new Vector3(Screen.width / 2f, Screen.height / 2f, 0f)); }
-        public static void PressMouse(Vector3 position) { s_mouse = true; Input.s_position = position; }
+        public static void PressMouse() { s_mouse = true; }
         public static void PressKey(KeyCode key) { s_keys.Add(key); }
         public static bool Click(Button button) {
             if (!button || !button.interactable || !button.isActiveAndEnabled) return false;
@@ -298,7 +285,7 @@ namespace UnityEngine {
         public static void Reset() {
             foreach (GameObject g in s_objects) { g.m_destroyed = true; foreach (Component c in g.m_components) c.m_destroyed = true; }
             s_objects.Clear(); s_coroutines.Clear(); s_invokes.Clear(); s_destroy.Clear(); s_loads.Clear(); s_scenes.Clear(); s_prefabs.Clear();
-            Time.time = Time.deltaTime = Time.unscaledDeltaTime = 0f;
+            Time.time = Time.deltaTime = 0f;
             Time.timeScale = 1f;
             Time.frameCount = 0;
             s_mouse = Input.s_mouse = false;
@@ -310,10 +297,7 @@ namespace UnityEngine {
             PlayerPrefs.s_folder = null;
             SocialReports.Clear();
             Errors.Clear();
-            Type pay = typeof(EngineHost).Assembly.GetType("UnityEngine.Purchasing.UnityPurchasing");
-            FieldInfo f = pay == null ? null : pay.GetField("StandInPays");
-            if (f != null) f.SetValue(null, false);
-            else if (pay != null && pay.GetProperty("StandInPays") != null) pay.GetProperty("StandInPays").SetValue(null, false);
+            Purchasing.UnityPurchasing.StandInPays = false;
         }
 
         internal static void Report(Exception e) { Errors.Add(e); Debug.LogException(e); }

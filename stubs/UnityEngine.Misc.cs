@@ -18,7 +18,6 @@ namespace UnityEngine {
         public static Vector2 operator /(Vector2 a, float d) { return new Vector2(a.x / d, a.y / d); }
         public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0f); }
         public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
-        public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1})", x, y); }
     }
 
     public struct Vector3 {
@@ -32,7 +31,6 @@ namespace UnityEngine {
         public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
         public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
         public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
-        public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1})", x, y, z); }
     }
 
     public struct Color {
@@ -52,13 +50,10 @@ namespace UnityEngine {
         public Vector3 size { get; set; }
         public Vector3 extents { get { return size * 0.5f; } }
         public Vector3 min { get { return center - extents; } }
-        public Vector3 max { get { return center + extents; } }
     }
 
     public struct Rect {
-        public Rect(float x, float y, float width, float height) : this() { this.x = x; this.y = y; this.width = width; this.height = height; }
-        public float x { get; set; }
-        public float y { get; set; }
+        public Rect(float x, float y, float width, float height) : this() { this.width = width; this.height = height; }
         public float width { get; set; }
         public float height { get; set; }
         public Vector2 size { get { return new Vector2(width, height); } }
@@ -67,19 +62,16 @@ namespace UnityEngine {
     public static class Mathf {
         public static float Abs(float f) { return Math.Abs(f); }
         public static float Sin(float f) { return (float)Math.Sin(f); }
-        public static float Min(float a, float b) { return a < b ? a : b; }
         public static int Min(int a, int b) { return a < b ? a : b; }
         public static float Max(float a, float b) { return a > b ? a : b; }
         public static int Max(int a, int b) { return a > b ? a : b; }
         public static float Clamp(float value, float min, float max) { return value < min ? min : value > max ? max : value; }
-        public static int Clamp(int value, int min, int max) { return value < min ? min : value > max ? max : value; }
         public static float Clamp01(float value) { return Clamp(value, 0f, 1f); }
         public static int RoundToInt(float f) { return (int)Math.Round(f, MidpointRounding.ToEven); }
     }
 
     public static class Random {
         static System.Random s_random = new System.Random();
-        public static void InitState(int seed) { s_random = new System.Random(seed); }
         public static float Range(float minInclusive, float maxInclusive) { return minInclusive + (float)s_random.NextDouble() * (maxInclusive - minInclusive); }
         public static int Range(int minInclusive, int maxExclusive) { return maxExclusive <= minInclusive ? minInclusive : s_random.Next(minInclusive, maxExclusive); }
     }
@@ -93,7 +85,6 @@ namespace UnityEngine {
 
     public static class Time {
         public static float deltaTime { get; internal set; }
-        public static float unscaledDeltaTime { get; internal set; }
         public static float time { get; internal set; }
         public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; internal set; }
@@ -107,10 +98,7 @@ namespace UnityEngine {
     public static class Input {
         internal static bool s_mouse;
         internal static List<KeyCode> s_keys = new List<KeyCode>();
-        internal static Vector3 s_position;
-        public static Vector3 mousePosition { get { return s_position; } }
         public static bool GetMouseButtonDown(int button) { return button == 0 && s_mouse; }
-        public static bool GetMouseButton(int button) { return button == 0 && s_mouse; }
         public static bool GetKeyDown(KeyCode key) { return s_keys.Contains(key); }
     }
 
@@ -158,12 +146,9 @@ namespace UnityEngine {
         static string Esc(string s) { return s.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n").Replace("\r", "\\r"); }
         public static int GetInt(string key, int defaultValue = 0) { string v = Get(key, 'i'); return v == null ? defaultValue : int.Parse(v, CultureInfo.InvariantCulture); }
         public static void SetInt(string key, int value) { Set(key, "i" + value.ToString(CultureInfo.InvariantCulture)); }
-        public static float GetFloat(string key, float defaultValue = 0f) { string v = Get(key, 'f'); return v == null ? defaultValue : float.Parse(v, CultureInfo.InvariantCulture); }
-        public static void SetFloat(string key, float value) { Set(key, "f" + value.ToString("R", CultureInfo.InvariantCulture)); }
         public static string GetString(string key, string defaultValue = "") { return Get(key, 's') ?? defaultValue; }
         public static void SetString(string key, string value) { Set(key, "s" + value); }
         public static bool HasKey(string key) { return Values.ContainsKey(key); }
-        public static void DeleteKey(string key) { if (Values.Remove(key)) Save(); }
         public static void Save() {
             List<string> lines = new List<string>();
             foreach (KeyValuePair<string, string> p in Values) lines.Add(Esc(p.Key) + "\t" + Esc(p.Value));
@@ -193,7 +178,7 @@ namespace UnityEngine {
             string n = Path.GetFileNameWithoutExtension(f);
             switch (Path.GetExtension(f).ToLowerInvariant()) {
             case ".txt": case ".csv": case ".json": case ".bytes":
-                return new TextAsset(File.ReadAllText(f), File.ReadAllBytes(f)) { name = n };
+                return new TextAsset(File.ReadAllText(f)) { name = n };
             case ".png":
                 byte[] h = File.ReadAllBytes(f);
                 return new Sprite(n, h[16] << 24 | h[17] << 16 | h[18] << 8 | h[19], h[20] << 24 | h[21] << 16 | h[22] << 8 | h[23]);
@@ -205,9 +190,8 @@ namespace UnityEngine {
     }
 
     public class TextAsset : Object {
-        internal TextAsset(string text, byte[] bytes) { this.text = text; this.bytes = bytes; }
+        internal TextAsset(string text) { this.text = text; }
         public string text { get; private set; }
-        public byte[] bytes { get; private set; }
     }
 
     public sealed class AudioClip : Object {
@@ -227,17 +211,16 @@ namespace UnityEngine {
     }
 
     public sealed class Ping {
-        public Ping(string address) { ip = address; }
-        public string ip { get; private set; }
+        public Ping(string address) { }
     }
 
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
 
-    public enum HideFlags { None = 0, HideAndDontSave = 61 }
+    public enum HideFlags { HideAndDontSave = 61 }
     public enum RuntimePlatform { Android = 11 }
     public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
-    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+    public enum TextAnchor { MiddleCenter, MiddleRight }
     public enum KeyCode { None = 0, Escape = 27 }
-    public enum SystemLanguage { Chinese = 6, English = 10, Japanese = 22, Korean = 23, ChineseSimplified = 40, ChineseTraditional = 41, Unknown = 42 }
+    public enum SystemLanguage { English = 10, Japanese = 22, ChineseSimplified = 40, ChineseTraditional = 41, Unknown = 42 }
 }
