@@ -13,11 +13,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes {
 
         public static implicit operator ObscuredInt(int value) { return new ObscuredInt(value); }
         public static implicit operator int(ObscuredInt value) { return value.Value; }
-        public static ObscuredInt operator ++(ObscuredInt value) { return value.Value + 1; }
-        public static ObscuredInt operator --(ObscuredInt value) { return value.Value - 1; }
         public override string ToString() { return Value.ToString(); }
-        public override bool Equals(object obj) { return obj is ObscuredInt && ((ObscuredInt)obj).Value == Value; }
-        public override int GetHashCode() { return Value.GetHashCode(); }
     }
 
     public struct ObscuredDouble {
@@ -30,9 +26,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes {
 
         public static implicit operator ObscuredDouble(double value) { return new ObscuredDouble(value); }
         public static implicit operator double(ObscuredDouble value) { return value.Value; }
-        public override string ToString() { return Value.ToString(); }
-        public override bool Equals(object obj) { return obj is ObscuredDouble && ((ObscuredDouble)obj).Value.Equals(Value); }
-        public override int GetHashCode() { return Value.GetHashCode(); }
     }
 
     public struct ObscuredBool {
@@ -45,9 +38,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes {
 
         public static implicit operator ObscuredBool(bool value) { return new ObscuredBool(value); }
         public static implicit operator bool(ObscuredBool value) { return value.Value; }
-        public override string ToString() { return Value.ToString(); }
-        public override bool Equals(object obj) { return obj is ObscuredBool && ((ObscuredBool)obj).Value == Value; }
-        public override int GetHashCode() { return Value.GetHashCode(); }
     }
 }
 
@@ -96,9 +86,7 @@ namespace CodeStage.AntiCheat.Detectors {
             }
         }
 
-        public static void SimulateMemoryEdit(ref ObscuredInt value, int honeypot) { value.m_fake = honeypot; }
-        public static void SimulateMemoryEdit(ref ObscuredDouble value, double honeypot) { value.m_fake = honeypot; }
-        public static void SimulateMemoryEdit(ref ObscuredBool value, bool honeypot) { value.m_fake = honeypot; }
+        public static void SimulateMemoryEdit(ref ObscuredInt value, int honeypot) { value.m_fake = honeypot; Check(value != honeypot); }
     }
 
     public class SpeedHackDetector : ActDetectorBase {

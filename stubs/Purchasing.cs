@@ -56,7 +56,7 @@ namespace UnityEngine.Purchasing {
         public static ConfigurationBuilder Instance(IPurchasingModule first, params IPurchasingModule[] rest) { return new ConfigurationBuilder(); }
 
         public ConfigurationBuilder AddProduct(string id, ProductType type, IDs storeIDs) {
-            m_products.Add(new Product(new ProductDefinition(id, storeIDs.For(GooglePlay.Name, id), type)));
+            m_products.Add(new Product(new ProductDefinition(id, storeIDs.For(GooglePlay.Name, id))));
             return this;
         }
     }
@@ -64,9 +64,8 @@ namespace UnityEngine.Purchasing {
     public class ProductDefinition {
         public string id { get; private set; }
         public string storeSpecificId { get; private set; }
-        public ProductType type { get; private set; }
 
-        internal ProductDefinition(string id, string storeSpecificId, ProductType type) { this.id = id; this.storeSpecificId = storeSpecificId; this.type = type; }
+        internal ProductDefinition(string id, string storeSpecificId) { this.id = id; this.storeSpecificId = storeSpecificId; }
     }
 
     public class ProductMetadata {

@@ -3,7 +3,6 @@ using UnityEngine;
 
 public abstract class BaseTenjin : MonoBehaviour {
     public string ApiKey { get; protected set; }
-    public string SharedSecret { get; protected set; }
 
     public abstract void Init(string apiKey);
     public abstract void Init(string apiKey, string sharedSecret);
@@ -17,7 +16,6 @@ public class AndroidTenjin : BaseTenjin {
 
     public override void Init(string apiKey, string sharedSecret) {
         ApiKey = apiKey;
-        SharedSecret = sharedSecret;
         Debug.Log("Tenjin: init " + apiKey);
     }
 

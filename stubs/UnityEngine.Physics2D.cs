@@ -19,15 +19,6 @@ namespace UnityEngine {
                 return first;
             }
         }
-        float Unit { get { return 2f * orthographicSize / Screen.height; } }
-        public Vector3 ScreenToWorldPoint(Vector3 position) {
-            Vector3 p = transform.position;
-            return new Vector3(p.x + (position.x - Screen.width / 2f) * Unit, p.y + (position.y - Screen.height / 2f) * Unit, p.z + position.z);
-        }
-        public Vector3 WorldToScreenPoint(Vector3 position) {
-            Vector3 p = transform.position;
-            return new Vector3((position.x - p.x) / Unit + Screen.width / 2f, (position.y - p.y) / Unit + Screen.height / 2f, position.z - p.z);
-        }
     }
 
     public class Renderer : Component {
@@ -36,43 +27,30 @@ namespace UnityEngine {
 
     public sealed class SpriteRenderer : Renderer {
         public Sprite sprite { get; set; }
-        public Color color { get; set; } = Color.white;
-        public Vector2 size { get { return sprite == null ? Vector2.zero : (Vector2)sprite.bounds.size; } }
-        public Bounds bounds { get { return new Bounds(transform.position, sprite == null ? Vector3.zero : Vector3.Scale(sprite.bounds.size, transform.lossyScale)); } }
     }
 
-    public enum RigidbodyType2D { Dynamic, Kinematic, Static }
+    public enum RigidbodyType2D { Dynamic, Kinematic }
 
     public sealed class Rigidbody2D : Component {
         public RigidbodyType2D bodyType { get; set; }
         public bool isKinematic { get { return bodyType == RigidbodyType2D.Kinematic; } set { bodyType = value ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic; } }
-        public Vector2 velocity { get; set; }
-        public float gravityScale { get; set; } = 1f;
-        public bool simulated { get; set; } = true;
     }
 
     public class Collider2D : Behaviour {
-        public Vector2 offset { get; set; }
-        internal virtual Vector2 Extent { get { return Vector2.one; } }
         public bool IsTouching(Collider2D collider) {
             if (!isActiveAndEnabled || !collider.isActiveAndEnabled) return false;
             Vector3 s1 = transform.lossyScale, s2 = collider.transform.lossyScale;
-            Vector3 c1 = transform.position + Vector3.Scale(s1, offset), c2 = collider.transform.position + Vector3.Scale(s2, collider.offset);
-            return Math.Abs(c1.x - c2.x) <= (Math.Abs(s1.x * Extent.x) + Math.Abs(s2.x * collider.Extent.x)) / 2f
-                && Math.Abs(c1.y - c2.y) <= (Math.Abs(s1.y * Extent.y) + Math.Abs(s2.y * collider.Extent.y)) / 2f;
+            Vector3 c1 = transform.position, c2 = collider.transform.position;
+            return Math.Abs(c1.x - c2.x) <= (Math.Abs(s1.x) + Math.Abs(s2.x)) / 2f
+                && Math.Abs(c1.y - c2.y) <= (Math.Abs(s1.y) + Math.Abs(s2.y)) / 2f;
         }
     }
 
-    public sealed class BoxCollider2D : Collider2D {
-        public Vector2 size { get; set; } = Vector2.one;
-        internal override Vector2 Extent { get { return size; } }
-    }
+    public sealed class BoxCollider2D : Collider2D { }
 
     public class Collision2D {
-        public Collision2D(GameObject other) { gameObject = other; collider = other.GetComponent<Collider2D>(); transform = other.transform; }
-        public GameObject gameObject { get; private set; }
+        public Collision2D(GameObject other) { collider = other.GetComponent<Collider2D>(); }
         public Collider2D collider { get; private set; }
-        public Transform transform { get; private set; }
     }
 
     public abstract class StateMachineBehaviour : Object {
@@ -125,7 +103,6 @@ namespace UnityEngine {
         AnimatorStateInfo Info(State s) { return new AnimatorStateInfo(s == null ? null : s.name); }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return Info(m_current); }
         public void SetBool(string name, bool value) { m_bools[name] = value; }
-        public bool GetBool(string name) { bool v; m_bools.TryGetValue(name, out v); return v; }
     }
 
     public sealed class ParticleSystem : Component {
@@ -151,7 +128,6 @@ namespace UnityEngine {
         public float pitch { get; set; } = 1f;
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = clip != null; m_paused = false; }
-        public void Stop() { isPlaying = m_paused = false; }
         public void Pause() { m_paused = isPlaying; isPlaying = false; }
         public void UnPause() { isPlaying = isPlaying || m_paused; m_paused = false; }
         public void PlayOneShot(AudioClip clip, float volumeScale = 1f) { isPlaying = isPlaying || clip != null; }

@@ -36,8 +36,6 @@ namespace UnityEngine.Events {
     public class UnityEvent {
         List<UnityAction> m_calls = new List<UnityAction>();
         public void AddListener(UnityAction call) { m_calls.Add(call); }
-        public void RemoveListener(UnityAction call) { m_calls.Remove(call); }
-        public void RemoveAllListeners() { m_calls.Clear(); }
         public void Invoke() { foreach (UnityAction c in m_calls.ToArray()) c(); }
     }
 }
