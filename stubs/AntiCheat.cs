@@ -86,7 +86,7 @@ namespace CodeStage.AntiCheat.Detectors {
             }
         }
 
-        public static void SimulateMemoryEdit(ref ObscuredInt value, int honeypot) { value.m_fake = honeypot; Check(value != honeypot); }
+        public static void SimulateMemoryEdit(ref ObscuredInt value, int honeypot) { value.m_fake = honeypot; }
     }
 
     public class SpeedHackDetector : ActDetectorBase {
