@@ -17,9 +17,7 @@ public static partial class Scenes {
 
     static void RegisterServicePrefabs() {
         foreach (string name in new[] { "tip", "noadtip" }) {
-            UnityEngine.UI.Text text = Label(name, EngineHost.CreatePrefab(name).transform);
-            text.text = name == "tip" ? "加载失败\n请检查网络是否正常" : "暂无广告";
-            EngineHost.RegisterPrefab(name, text.gameObject);
+            EngineHost.RegisterPrefab(name, Label(name, EngineHost.CreatePrefab(name).transform).gameObject);
         }
     }
 }

@@ -51,7 +51,7 @@ public class BackgroundDustController {
     }
 
     public void OnUpdateResume() {
-        if (particleSystem != null && Finished() == false) {
+        if (particleSystem != null && began == true && Finished() == false) {
             particleSystem.Play();
         }
     }

@@ -517,8 +517,14 @@ public class UIAwakenLayer : UILayer
 
     void RefreshNextStageBiochipText()
     {
-        // Depends on GetNextData having set the next record; the format uses the wave identifier
-        // as argument 0 and the chip count as argument 1.
+        // Past the last tier range there is no next record, so there is no next stage to show.
+        if (m_nextBiochipRecord == null)
+        {
+            m_nextStageBiochipText.text = string.Empty;
+            return;
+        }
+
+        // The format uses the wave identifier as argument 0 and the chip count as argument 1.
         string nextbiochipText = string.Format(BlSingleton<StringDataTable>.Instance.Get("imp066"), m_nextBiochipRecord.minimumWaveIdentifier, m_nextStageBiochip);
 
         m_nextStageBiochipText.text = LanguageFontSizeDataTable.SetFontSize(FontSizeType.Small_B, nextbiochipText);

@@ -66,7 +66,7 @@ public class UIHeroSelectController : MonoBehaviour
 
     /// <summary>
     /// Records the hero as the next unlockable one; the glow is only moved onto it when it is not
-    /// the selected hero, so the two markers never share a tab.
+    /// the selected hero, else hidden, so the two markers never share a tab.
     /// </summary>
     public void SetLockImage(HeroScriptData.Identifier heroType, bool isUnlock)
     {
@@ -78,6 +78,8 @@ public class UIHeroSelectController : MonoBehaviour
             unlockGlowImage.gameObject.SetActive(isUnlock);
             m_heroSelectTaps[(int)heroType - 1].SetSelectImage(unlockGlowImage, Vector3.zero);
         }
+        else
+            unlockGlowImage.gameObject.SetActive(false);
     }
 
     public void AttachNotificationTag(HeroScriptData.Identifier heroType)

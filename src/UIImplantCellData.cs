@@ -156,11 +156,10 @@ public class UIImplantCellData : MonoBehaviour
 		if (CheckRequireCurrency(requireBiochip))
 		{
 			BlSoundManager.Instance.Play(BlAudioSource.Type.Effect, "UI_levelup_common(-3d).wav");
-			// The full cost is charged even when the clamp below cuts the gain short, e.g. ten
-			// levels bought at level 95 of 100 raises only five.
 			m_level += levelUp;
 			if (m_level > m_maxLevel)
 			{
+				levelUp -= m_level - m_maxLevel;
 				m_level = m_maxLevel;
 			}
 			BlSingleton<StatisticsDataManager>.Instance.implantStatistics.SetImplantLevelUpCount(levelUp);

@@ -121,7 +121,7 @@ public class VigameSDK : MonoBehaviour
 
    /// <summary>
    /// Drops pending rewards without running them. EnzymeBuffFail and DroneFail run only if their
-   /// matching success handler was still pending.
+   /// matching success handler was still pending; a dropped home reward also ends the pause.
    /// </summary>
    public void VigameAdFail() {
         if (OfflineReward != null)
@@ -153,6 +153,11 @@ public class VigameSDK : MonoBehaviour
                 DroneFail("msg");
                 DroneFail = null;
             }
+        }
+        if (Home != null)
+        {
+            Home = null;
+            BlSystemInfo.PauseOff();
         }
 
         BlSoundManager.Instance.UnPauseAll();

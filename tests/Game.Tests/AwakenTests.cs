@@ -54,6 +54,10 @@ public class AwakenTests : GameTest {
         Reopen();
         Assert.Equal("36000 ", Shown("TotalBonus/Value")[0]);
         Assert.Equal(0f, Get<UIStrikeLine>("TotalBonus/Value/StrikeLine").length);
+        // The last tier range has no next stage.
+        Save.stage.currentTier = 1000;
+        Reopen();
+        Assert.Equal(new[] { "", "500" }, Shown("NextStage", "Crystal"));
     }
 
     [Fact]

@@ -140,7 +140,7 @@ public class ImplantTests : GameTest {
         Assert.Contains(">0<", row.m_10LevelUpButton.ButtonText.text);
         Assert.False(row.m_levelUpButton.m_button.interactable);
         Assert.False(row.m_10LevelUpButton.m_button.interactable);
-        Assert.Equal(11, BlSingleton<StatisticsDataManager>.Instance.implantStatistics.implantLevelUpCount);
+        Assert.Equal(9, BlSingleton<StatisticsDataManager>.Instance.implantStatistics.implantLevelUpCount);
 
         EngineHost.Click(Row(1).m_levelUpButton.m_button);
         Assert.Equal(8, Waves);

@@ -25,6 +25,12 @@ public class ServicesTests : GameTest {
         Assert.False(popup.activeSelf);
         Assert.Equal(0, controller.PopupCount);
         Assert.NotNull(GameObject.Find("Canvas/tip(Clone)"));
+
+        EngineHost.Click(Diamond); // the ad fails: no reward, the game runs on
+        VigameSDK.Instance.VigameAdFail();
+        Assert.Equal(1f, Time.timeScale);
+        Frames(3);
+        Assert.Equal(10, Crystals);
     }
 
     [Fact]
@@ -34,6 +40,7 @@ public class ServicesTests : GameTest {
         EngineHost.AdsAvailable = false;
         EngineHost.Click(diamond);
         Transform tip = GameObject.Find("Canvas/tip(Clone)").transform;
+        Assert.Equal("加载失败\n请检查网络是否正常", tip.GetComponent<Text>().text);
         Frames(15);
         Assert.Equal(15f, tip.localPosition.y, 3);
         Assert.Equal(0.775f, tip.localScale.x, 3);
