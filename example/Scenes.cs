@@ -23,8 +23,7 @@ public static partial class Scenes {
         camera.AddComponent<Camera>().orthographic = true;
         BuildBackground();
         GameObject scene = new GameObject("TZScene");
-        scene.AddComponent<FeverModeController>();
-        scene.AddComponent<TZScene>().feverModeController = scene.GetComponent<FeverModeController>();
+        scene.AddComponent<TZScene>();
 
         Transform canvas = Ui("Canvas", null).transform;
         Transform gmb = Ui("GMB", canvas).transform;
