@@ -99,8 +99,8 @@ public class BackgroundBarricadeSubPartController : BlMonoBehaviourObject {
                     } else {
                         // A sawtooth with a 0.25 s period for a 0.5 s play time. For example, at
                         // 0.3 s elapsed the offset is 0.05 times power.
-                        float subSinLenth = (playTime - runTime) % (playTime / 2);
-                        transform.localPosition = BlVector2Helper.Create(0, relativePositionY - subSinLenth * power);
+                        float subSinLength = (playTime - runTime) % (playTime / 2);
+                        transform.localPosition = BlVector2Helper.Create(0, relativePositionY - subSinLength * power);
 
                         for (int i = 0; i < dustControllerList.Count; ++i) {
                             BackgroundDustController dustController = dustControllerList[i];

@@ -262,7 +262,7 @@ public class UIAwakenLayer : UILayer
         RefreshStageBonusText();
         RefreshTotalBiochipText();
 
-        RefreshImplaintAdditionalBonusBiochipText();
+        RefreshImplantAdditionalBonusBiochipText();
 
         RefreshButtonText();
 
@@ -417,7 +417,7 @@ public class UIAwakenLayer : UILayer
         RefreshHeroBonusText();
         RefreshStageBonusText();
         RefreshTotalBiochipText();
-        RefreshImplaintAdditionalBonusBiochipText();
+        RefreshImplantAdditionalBonusBiochipText();
         RefreshButtonText();
         RefreshCrystalText();
     }
@@ -461,7 +461,7 @@ public class UIAwakenLayer : UILayer
         m_stageBonusText.UIText.text = m_strBuilder.ToString();
     }
 
-    void RefreshImplaintAdditionalBonusBiochipText()
+    void RefreshImplantAdditionalBonusBiochipText()
     {
         m_implantBonusText.UISecondText.text = LanguageFontSizeDataTable.SetFontSize(FontSizeType.Mid_B, BlSingleton<StringDataTable>.Instance.Get("imp056"));
 

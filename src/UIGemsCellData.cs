@@ -23,8 +23,8 @@ public class UIGemsCellData : MonoBehaviour
 
     private void Awake()
     {
-        Image[] iamges = GetComponentsInChildren<Image>();
-        m_cellIcon = iamges[2];
+        Image[] images = GetComponentsInChildren<Image>();
+        m_cellIcon = images[2];
 
         Text[] texts = GetComponentsInChildren<Text>();
         m_cellNameText = texts[0];
@@ -59,7 +59,7 @@ public class UIGemsCellData : MonoBehaviour
         m_itemImageList = iconImage;
         m_gemsData = gemsData;
 
-        RefrshGemPriceText();
+        RefreshGemPriceText();
         RefreshCellNameText();
         RefreshCellExplainText();
 
@@ -212,7 +212,7 @@ public class UIGemsCellData : MonoBehaviour
         m_cellExplainText.text = LanguageFontSizeDataTable.SetFontSize(FontSizeType.Small_B, context);
     }
 
-    private void RefrshGemPriceText()
+    private void RefreshGemPriceText()
     {
         string priceText = m_gemsData.PriceWithMarketCode;
         int findIndex = priceText.IndexOf("$");

@@ -117,7 +117,7 @@ public class UIImplantCellData : MonoBehaviour
 		}
 	}
 
-	public void SetImpalntID(GNBDataTableImplant.Category implantID, int index, Sprite implantIcon, UIPopupImplantInfo popupImplantInfo)
+	public void SetImplantID(GNBDataTableImplant.Category implantID, int index, Sprite implantIcon, UIPopupImplantInfo popupImplantInfo)
 	{
 		// Collapse the spread menu only when a recycled row is given a different implant, so
 		// refreshing the same implant keeps it open.

@@ -25,7 +25,7 @@ public class UIImplantLayer : UILayer
 	[SerializeField]
 	private Text m_awakenExplainText;
 
-	private UIImplantExplain m_explantObject;
+	private UIImplantExplain m_implantExplain;
 
 	private float m_updateLatency = 0.5f;
 
@@ -96,8 +96,8 @@ public class UIImplantLayer : UILayer
 		{
 			m_awakenBackground.gameObject.SetActive(value: false);
 		}
-		m_explantObject = GetComponentInChildren<UIImplantExplain>(includeInactive: true);
-		m_explantObject.CheckImplantExplain();
+		m_implantExplain = GetComponentInChildren<UIImplantExplain>(includeInactive: true);
+		m_implantExplain.CheckImplantExplain();
 		// The callback closes the awakening layer before this layer closes and hides the info
 		// popup afterwards.
 		m_callBack += new EventLayerCallback(ImplantCallBack);
@@ -288,7 +288,7 @@ public class UIImplantLayer : UILayer
 		}
 		RefreshRequireBioChip();
 		CheckPullUpButtonState();
-		m_explantObject.CheckImplantExplain();
+		m_implantExplain.CheckImplantExplain();
 	}
 
 	private void GetData(int implantCount)

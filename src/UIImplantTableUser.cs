@@ -80,7 +80,7 @@ public class UIImplantTableUser : MonoBehaviour, BlITableUser
 		int num2 = BlSingleton<GameSaveDataManager>.Instance.gnb_implant.openImplant[num];
 		UIImplantCellData component = rectTransform.GetComponent<UIImplantCellData>();
 		component.TableUser = this;
-		component.SetImpalntID((GNBDataTableImplant.Category)num2, num, m_implantImageList.Images[num2], m_implantLayer.popupImplantInfo);
+		component.SetImplantID((GNBDataTableImplant.Category)num2, num, m_implantImageList.Images[num2], m_implantLayer.popupImplantInfo);
 		return rectTransform;
 	}
 }

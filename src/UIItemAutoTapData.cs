@@ -30,7 +30,7 @@ public class UIItemAutoTapData : UIItemData
         }
     }
 
-    public int ExponentCurrentcy
+    public int ExponentCurrency
     {
         set
         {
