@@ -66,10 +66,10 @@ public class UIImplantCellData : MonoBehaviour
 
 	private void Awake()
 	{
-		Image[] componentsInChildren = GetComponentsInChildren<Image>();
+		Image[] images = GetComponentsInChildren<Image>();
 		// Index 1 is taken because the first Image found is this object's own or a parent-level
 		// background; the icon must stay the second Image in the prefab hierarchy.
-		m_implantIcon = componentsInChildren[1];
+		m_implantIcon = images[1];
 		m_implantLevelUpEffect.gameObject.SetActive(false);
 	}
 
@@ -232,9 +232,8 @@ public class UIImplantCellData : MonoBehaviour
 		m_strBuilder.Length = 0;
 		// String keys are offset from the category value: with offset 6, category 0 reads "imp006"
 		// and category 3 reads "imp009".
-		int num = (int)(implantID + m_offsetImplantNameNumber);
-		string s = string.Format("imp{0:000}", num);
-		m_strBuilder.Append(BlSingleton<StringDataTable>.Instance.Get(s));
+		string key = string.Format("imp{0:000}", (int)(implantID + m_offsetImplantNameNumber));
+		m_strBuilder.Append(BlSingleton<StringDataTable>.Instance.Get(key));
 		LanguageFontSizeDataTable.SetFontSize(FontSizeType.Mid_B, m_strBuilder);
 		m_nameText.text = m_strBuilder.ToString();
 	}
@@ -250,17 +249,16 @@ public class UIImplantCellData : MonoBehaviour
 	private void RefreshAbilityText(GNBDataTableImplant.Category implantID)
 	{
 		m_strBuilder.Length = 0;
-		int num = (int)(implantID + m_offsetImplantAbilityNumber);
-		string str = string.Format("imp{0:000}", num);
+		string key = string.Format("imp{0:000}", (int)(implantID + m_offsetImplantAbilityNumber));
 		if (implantID != GNBDataTableImplant.Category.Wave_DecreaseNormalWaveInTier)
 		{
 			// Ratios are shown as percentages, e.g. 0.15 becomes "15"; the wave-count implant's
 			// value is already a plain count and is shown unscaled.
-			m_strBuilder.AppendFormat(BlSingleton<StringDataTable>.Instance.Get(str), string.Format("{0:0}", m_firstAbilityPower * 100.0));
+			m_strBuilder.AppendFormat(BlSingleton<StringDataTable>.Instance.Get(key), string.Format("{0:0}", m_firstAbilityPower * 100.0));
 		}
 		else
 		{
-			m_strBuilder.AppendFormat(BlSingleton<StringDataTable>.Instance.Get(str), string.Format("{0:0}", m_firstAbilityPower));
+			m_strBuilder.AppendFormat(BlSingleton<StringDataTable>.Instance.Get(key), string.Format("{0:0}", m_firstAbilityPower));
 		}
 		m_strBuilder.AppendLine();
 		// This implant has no second (attack) line; its text ends with the line break after the

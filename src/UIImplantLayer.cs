@@ -72,11 +72,11 @@ public class UIImplantLayer : UILayer
 		// Read order must mirror OnLevelExit: table state first, then the awakening-open flag.
 		memoryStream.SeekToBegin();
 		m_table.LoadTableAllInfo(memoryStream);
-		bool flag = memoryStream.ReadBool();
-		if (m_awakenLayer != null && flag)
+		bool awakenLayerOpened = memoryStream.ReadBool();
+		if (m_awakenLayer != null && awakenLayerOpened)
 		{
-			m_awakenLayer.gameObject.SetActive(flag);
-			m_awakenBackground.gameObject.SetActive(flag);
+			m_awakenLayer.gameObject.SetActive(awakenLayerOpened);
+			m_awakenBackground.gameObject.SetActive(awakenLayerOpened);
 		}
 	}
 
@@ -264,17 +264,17 @@ public class UIImplantLayer : UILayer
 		// limit on the button keep at least one free index available.
 		while (true)
 		{
-			int num = Random.Range(0, 22);
-			if (!BlSingleton<GameSaveDataManager>.Instance.gnb_implant.openImplant.Contains(num))
+			int implantIndex = Random.Range(0, 22);
+			if (!BlSingleton<GameSaveDataManager>.Instance.gnb_implant.openImplant.Contains(implantIndex))
 			{
 				BlSingleton<GameSaveDataManager>.Instance.gnb_implant.bioChip = (int)BlSingleton<GameSaveDataManager>.Instance.gnb_implant.bioChip - m_requireBioChip;
-				BlSingleton<GameSaveDataManager>.Instance.gnb_implant.openList[num] = true;
-				BlSingleton<GameSaveDataManager>.Instance.gnb_implant.levelList[num] = 1;
-				BlSingleton<GameSaveDataManager>.Instance.gnb_implant.openImplant.Add(num);
+				BlSingleton<GameSaveDataManager>.Instance.gnb_implant.openList[implantIndex] = true;
+				BlSingleton<GameSaveDataManager>.Instance.gnb_implant.levelList[implantIndex] = 1;
+				BlSingleton<GameSaveDataManager>.Instance.gnb_implant.openImplant.Add(implantIndex);
 				BlSingleton<StatisticsDataManager>.Instance.implantStatistics.SetAcquiredImplant(BlSingleton<GameSaveDataManager>.Instance.gnb_implant.openImplant.Count);
 				// Index 21 is the wave-count implant, which changes wave info the same way its
 				// level-up does.
-				if (num == 21)
+				if (implantIndex == 21)
 				{
 					TZSceneHelper.Scene().GetZombieHealthBarController().InitializeWaveInfo();
 				}

@@ -31,11 +31,11 @@ public class UIImplantTableAnimation : MonoBehaviour, BlTableAnimation
 		m_animationTimer += Time.deltaTime;
 		if (m_animationTimer < m_animationTime)
 		{
-			float num = m_animationTimer / m_animationTime;
+			float progress = m_animationTimer / m_animationTime;
 			m_moveDistance = m_endPosition - m_startPosition;
 			// Sine easing: fast at the start, slowing to rest, e.g. at half time the cell has
 			// covered about 71% of the distance.
-			m_animationCell.RectTransform.localPosition = m_startPosition + m_moveDistance * Mathf.Sin((float)System.Math.PI / 2f * num);
+			m_animationCell.RectTransform.localPosition = m_startPosition + m_moveDistance * Mathf.Sin((float)System.Math.PI / 2f * progress);
 		}
 		else
 		{

@@ -76,11 +76,11 @@ public class UIImplantTableUser : MonoBehaviour, BlITableUser
 		}
 		// Rows run newest first: index 0 shows the last unlocked implant, e.g. with 5 unlocked,
 		// index 0 reads openImplant[4].
-		int num = BlSingleton<GameSaveDataManager>.Instance.gnb_implant.openCount - index - 1;
-		int num2 = BlSingleton<GameSaveDataManager>.Instance.gnb_implant.openImplant[num];
-		UIImplantCellData component = rectTransform.GetComponent<UIImplantCellData>();
-		component.TableUser = this;
-		component.SetImplantID((GNBDataTableImplant.Category)num2, num, m_implantImageList.Images[num2], m_implantLayer.popupImplantInfo);
+		int openIndex = BlSingleton<GameSaveDataManager>.Instance.gnb_implant.openCount - index - 1;
+		int implantID = BlSingleton<GameSaveDataManager>.Instance.gnb_implant.openImplant[openIndex];
+		UIImplantCellData cellData = rectTransform.GetComponent<UIImplantCellData>();
+		cellData.TableUser = this;
+		cellData.SetImplantID((GNBDataTableImplant.Category)implantID, openIndex, m_implantImageList.Images[implantID], m_implantLayer.popupImplantInfo);
 		return rectTransform;
 	}
 }
