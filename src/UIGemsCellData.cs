@@ -113,7 +113,7 @@ public class UIGemsCellData : MonoBehaviour
 
                 if (BlSingleton<GameSaveDataManager>.Instance.systemInfo.hasDailyDiamond == false)
                 {
-                    (BlSingleton<UILayerController>.Instance.LayerArray[4] as UIItemShopLayer).PlayCrystalFlyEffect(30);
+                    (BlSingleton<UILayerController>.Instance.LayerArray[(int)UILayerController.GNBLayer.ItemShop] as UIItemShopLayer).PlayCrystalFlyEffect(30);
                 }
 
                 BlSingleton<GameSaveDataManager>.Instance.systemInfo.leftDiamondDays += 29;       // 네이버 앱스토어 예약 구매 문제 때문에 29일을 기준으로 
@@ -130,7 +130,7 @@ public class UIGemsCellData : MonoBehaviour
             }
             else
             {
-                (BlSingleton<UILayerController>.Instance.LayerArray[4] as UIItemShopLayer).PlayCrystalFlyEffect(m_gemsData.GettingGem);
+                (BlSingleton<UILayerController>.Instance.LayerArray[(int)UILayerController.GNBLayer.ItemShop] as UIItemShopLayer).PlayCrystalFlyEffect(m_gemsData.GettingGem);
 
                 if (m_gemsData.crystalType == CrystalType.Crystal_3)         // 스타터 팩
                 {

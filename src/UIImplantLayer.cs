@@ -272,9 +272,8 @@ public class UIImplantLayer : UILayer
 				BlSingleton<GameSaveDataManager>.Instance.gnb_implant.levelList[implantIndex] = 1;
 				BlSingleton<GameSaveDataManager>.Instance.gnb_implant.openImplant.Add(implantIndex);
 				BlSingleton<StatisticsDataManager>.Instance.implantStatistics.SetAcquiredImplant(BlSingleton<GameSaveDataManager>.Instance.gnb_implant.openImplant.Count);
-				// Index 21 is the wave-count implant, which changes wave info the same way its
-				// level-up does.
-				if (implantIndex == 21)
+				// The wave-count implant changes wave info the same way its level-up does.
+				if (implantIndex == (int)GNBDataTableImplant.Category.Wave_DecreaseNormalWaveInTier)
 				{
 					TZSceneHelper.Scene().GetZombieHealthBarController().InitializeWaveInfo();
 				}

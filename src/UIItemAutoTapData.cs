@@ -154,7 +154,7 @@ public class UIItemAutoTapData : UIItemData
             m_requireGems = (int)itemRecord.value * 250;  // heart
         }
 
-        m_ticket = BlSingleton<GameSaveDataManager>.Instance.gnb_itemShop.freeTicket.GetTicketCount(7);
+        m_ticket = BlSingleton<GameSaveDataManager>.Instance.gnb_itemShop.freeTicket.GetTicketCount((int)m_itemType);
     }
 
     public bool CheckItemUseable()
@@ -190,8 +190,8 @@ public class UIItemAutoTapData : UIItemData
     {
         if (m_ticket > 0)       // ticket 하나 씀.
         {
-            BlSingleton<GameSaveDataManager>.Instance.gnb_itemShop.freeTicket.UsedTicket(7);
-            m_ticket = BlSingleton<GameSaveDataManager>.Instance.gnb_itemShop.freeTicket.GetTicketCount(7);
+            BlSingleton<GameSaveDataManager>.Instance.gnb_itemShop.freeTicket.UsedTicket((int)m_itemType);
+            m_ticket = BlSingleton<GameSaveDataManager>.Instance.gnb_itemShop.freeTicket.GetTicketCount((int)m_itemType);
         }
         else if(TZDataSaveManager.Instance.shopID == 0)
         {

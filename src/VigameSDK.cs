@@ -236,12 +236,12 @@ public class VigameSDK : MonoBehaviour
     }
 
     /// <summary>
-    /// Runs through the Home event after a finished home ad. LayerArray[4] must be a
+    /// Runs through the Home event after a finished home ad. The ItemShop layer must be a
     /// UIItemShopLayer, or the cast throws.
     /// </summary>
     void GetDiamond() {
         GMB.OnGemMarketClicked();
-        ((UIItemShopLayer)BlSingleton<UILayerController>.Instance.LayerArray[ 4]).PlayCrystalFlyEffect(10);
+        ((UIItemShopLayer)BlSingleton<UILayerController>.Instance.LayerArray[(int)UILayerController.GNBLayer.ItemShop]).PlayCrystalFlyEffect(10);
         // Invoke looks HidePause up by name, so renaming that method breaks this without a compile
         // error.
         Invoke("HidePause", 0.05f);
