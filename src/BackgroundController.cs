@@ -121,7 +121,7 @@ public class BackgroundController : BlMonoBehaviourObject {
         BackgroundManager manager = FindObjectOfType<BackgroundManager>();
 
         #region Floor
-        GameObject floorObject = Object.Instantiate(manager.invisibleWallPrefab) as GameObject;
+        GameObject floorObject = Object.Instantiate(manager.invisibleWallPrefab);
 
         Vector3 position = BlVector3Helper.Create();
         Vector3 scale = BlVector3Helper.Create();
@@ -147,7 +147,7 @@ public class BackgroundController : BlMonoBehaviourObject {
         #endregion
 
         #region Left
-        GameObject leftWallObject = Object.Instantiate(manager.invisibleWallPrefab) as GameObject;
+        GameObject leftWallObject = Object.Instantiate(manager.invisibleWallPrefab);
 
         position = BlVector3Helper.Create();
         scale = BlVector3Helper.Create();
@@ -166,7 +166,7 @@ public class BackgroundController : BlMonoBehaviourObject {
         #endregion
 
         #region Right
-        GameObject rightWallObject = Object.Instantiate(manager.invisibleWallPrefab) as GameObject;
+        GameObject rightWallObject = Object.Instantiate(manager.invisibleWallPrefab);
 
         position = BlVector3Helper.Create();
         scale = BlVector3Helper.Create();

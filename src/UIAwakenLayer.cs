@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using CodeStage.AntiCheat.ObscuredTypes;
 
 /// <summary>
 /// Rebirth panel: works out the biochip reward from hero levels and tier data and runs the free or
@@ -150,7 +149,7 @@ public class UIAwakenLayer : UILayer
             BlSingleton<StatisticsDataManager>.Instance.itemStatistics.SetUsedCrystal(m_superAwakenCrystal);
         }
 
-        BlSingleton<GameSaveDataManager>.Instance.gnb_implant.bioChip += (ObscuredInt)m_totalBiochip;
+        BlSingleton<GameSaveDataManager>.Instance.gnb_implant.bioChip += m_totalBiochip;
         // The penalty flag is cleared only after this reward is granted, so a penalised player
         // gets zero once more.
         BlSingleton<GameSaveDataManager>.Instance.systemInfo.abusePunish = false;
@@ -214,13 +213,13 @@ public class UIAwakenLayer : UILayer
                 }
             }
 
-            BlSingleton<GameSaveDataManager>.Instance.gnb_factory.gnb_factory_goldLevel = (ObscuredInt)(int)BlSingleton<SystemDataTable>.Instance.Get(SystemDataTableRecord.Type.Item_AwakenWarpMineLv).value;
+            BlSingleton<GameSaveDataManager>.Instance.gnb_factory.gnb_factory_goldLevel = (int)BlSingleton<SystemDataTable>.Instance.Get(SystemDataTableRecord.Type.Item_AwakenWarpMineLv).value;
 
             double evolveDmg = BlSingleton<SystemDataTable>.Instance.Get(SystemDataTableRecord.Type.Item_AwakenWarpStartEnzymeAmount).value;
             int evolveExp = (int)BlSingleton<SystemDataTable>.Instance.Get(SystemDataTableRecord.Type.Item_AwakenWarpStartEnzymeExponent).value;
             // The start enzyme is stored as amount and exponent in the table and expanded here to
             // a single value.
-            BlSingleton<GameSaveDataManager>.Instance.resource.enzyme = (ObscuredDouble)CurrencyHelper.GetExponentialCurrencyToTotal(evolveDmg, evolveExp);
+            BlSingleton<GameSaveDataManager>.Instance.resource.enzyme = CurrencyHelper.GetExponentialCurrencyToTotal(evolveDmg, evolveExp);
 
             evolveDmg = BlSingleton<SystemDataTable>.Instance.Get(SystemDataTableRecord.Type.Item_AwakenWarpStartGoldAmount).value;
             evolveExp = (int)BlSingleton<SystemDataTable>.Instance.Get(SystemDataTableRecord.Type.Item_AwakenWarpStartGoldExponent).value;
@@ -232,7 +231,7 @@ public class UIAwakenLayer : UILayer
                 startGoldTotal = Bl_CALTETIA.BlSingletonNoneObject<UIMineManager>.Instance.maxGoldNum;
             }
 
-            BlSingleton<GameSaveDataManager>.Instance.resource.gold = (ObscuredDouble)startGoldTotal;
+            BlSingleton<GameSaveDataManager>.Instance.resource.gold = startGoldTotal;
         }
     }
 
@@ -484,24 +483,24 @@ public class UIAwakenLayer : UILayer
         // through; wider numbers show only the boosted total.
         if (m_originalBiochip != m_totalBiochip && biochipCipherNum < 5)
         {
-            m_totalBonusText.UIText.text = LanguageFontSizeDataTable.SetFontSize(FontSizeType.Mid_B, ((int)m_originalBiochip).ToString());
+            m_totalBonusText.UIText.text = LanguageFontSizeDataTable.SetFontSize(FontSizeType.Mid_B, m_originalBiochip.ToString());
             // The strike line is sized to the original number alone, measured before the boosted
             // prefix is added.
             m_eventStrikeLine.length = m_totalBonusText.UIText.preferredWidth;
 
             string boostColor = "#" + ColorUtility.ToHtmlStringRGBA(m_eventStrikeLine.lineImage.color);
-            m_totalBonusText.UIText.text = string.Format("<color=" + boostColor + ">{0} </color>", LanguageFontSizeDataTable.SetFontSize(FontSizeType.Mid_B, ((int)m_totalBiochip).ToString())) + m_totalBonusText.UIText.text;
+            m_totalBonusText.UIText.text = string.Format("<color=" + boostColor + ">{0} </color>", LanguageFontSizeDataTable.SetFontSize(FontSizeType.Mid_B, m_totalBiochip.ToString())) + m_totalBonusText.UIText.text;
 
         }
         else if (m_originalBiochip != m_totalBiochip && biochipCipherNum >= 5)
         {            
             string boostColor = "#" + ColorUtility.ToHtmlStringRGBA(m_eventStrikeLine.lineImage.color);
-            m_totalBonusText.UIText.text = string.Format("<color=" + boostColor + ">{0} </color>", LanguageFontSizeDataTable.SetFontSize(FontSizeType.Mid_B, ((int)m_totalBiochip).ToString()));
+            m_totalBonusText.UIText.text = string.Format("<color=" + boostColor + ">{0} </color>", LanguageFontSizeDataTable.SetFontSize(FontSizeType.Mid_B, m_totalBiochip.ToString()));
 
         }
         else
         {
-            m_totalBonusText.UIText.text = LanguageFontSizeDataTable.SetFontSize(FontSizeType.Mid_B, ((int)m_originalBiochip).ToString());
+            m_totalBonusText.UIText.text = LanguageFontSizeDataTable.SetFontSize(FontSizeType.Mid_B, m_originalBiochip.ToString());
 
         }
     }

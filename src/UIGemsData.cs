@@ -20,7 +20,7 @@ public class UIGemsData
 
         Market market = Market.Google;
 
-        PriceDataTableRecord priceRecord = ((PriceDataTable)BlSingleton<PriceDataTable>.Instance).Get(market, (int)type + 1);
+        PriceDataTableRecord priceRecord = BlSingleton<PriceDataTable>.Instance.Get(market, (int)type + 1);
 
         m_gemDataRecord = priceRecord;
 
@@ -31,11 +31,11 @@ public class UIGemsData
 
         if (type == CrystalType.Crystal_month)
         {
-            m_gemName = ((StringDataTable)BlSingleton<StringDataTable>.Instance).Get("iapItem8");
+            m_gemName = BlSingleton<StringDataTable>.Instance.Get("iapItem8");
         }
         else if (type == CrystalType.Crystal_removead )
         {
-            m_gemName = ((StringDataTable)BlSingleton<StringDataTable>.Instance).Get("iapItem9");
+            m_gemName = BlSingleton<StringDataTable>.Instance.Get("iapItem9");
         }
         else
         {
@@ -57,11 +57,11 @@ public class UIGemsData
         // 설명.
         if (type == CrystalType.Crystal_month)
         {
-            bonusStr = ((StringDataTable)BlSingleton<StringDataTable>.Instance).Get("monthCardBonus") + "\n";
+            bonusStr = BlSingleton<StringDataTable>.Instance.Get("monthCardBonus") + "\n";
         }
         else if( type == CrystalType.Crystal_removead)
         {
-            bonusStr = ((StringDataTable)BlSingleton<StringDataTable>.Instance).Get("removeAdVip") + "\n";
+            bonusStr = BlSingleton<StringDataTable>.Instance.Get("removeAdVip") + "\n";
         }
         else if (priceRecord.crystalBonusRate > 0.0f)
         {
@@ -71,7 +71,7 @@ public class UIGemsData
         string iapTextName = "iapItem" +((int) m_crystalType + 1);
         m_gemExplain = string.Format("{0}{1}",
             bonusStr,
-            ((StringDataTable)BlSingleton<StringDataTable>.Instance).Get(iapTextName));
+            BlSingleton<StringDataTable>.Instance.Get(iapTextName));
 
     }
 
@@ -95,7 +95,7 @@ public class UIGemsData
             {
                 Market market = Market.Google;
 
-                PriceDataTableRecord priceRecord = ((PriceDataTable)BlSingleton<PriceDataTable>.Instance).Get(market, (int)m_crystalType+1);
+                PriceDataTableRecord priceRecord = BlSingleton<PriceDataTable>.Instance.Get(market, (int)m_crystalType+1);
 
                 if (BlSingleton<GameSaveDataManager>.Instance.gnb_setting.language.CompareTo("ChineseSimplified") == 0)
                 {

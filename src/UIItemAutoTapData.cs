@@ -144,7 +144,7 @@ public class UIItemAutoTapData : UIItemData
 
     public void RefreshData()
     {
-        SystemDataTableRecord itemRecord = ((SystemDataTable)BlSingleton<SystemDataTable>.Instance).Get(SystemDataTableRecord.Type.Item_AutoTapping_RequiredCrystal);
+        SystemDataTableRecord itemRecord = BlSingleton<SystemDataTable>.Instance.Get(SystemDataTableRecord.Type.Item_AutoTapping_RequiredCrystal);
         if (TZDataSaveManager.Instance.shopID == 0)
         {
             m_requireGems = (int)itemRecord.value;
