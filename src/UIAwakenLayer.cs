@@ -215,15 +215,15 @@ public class UIAwakenLayer : UILayer
 
             BlSingleton<GameSaveDataManager>.Instance.gnb_factory.gnb_factory_goldLevel = (int)BlSingleton<SystemDataTable>.Instance.Get(SystemDataTableRecord.Type.Item_AwakenWarpMineLv).value;
 
-            double evolveDmg = BlSingleton<SystemDataTable>.Instance.Get(SystemDataTableRecord.Type.Item_AwakenWarpStartEnzymeAmount).value;
-            int evolveExp = (int)BlSingleton<SystemDataTable>.Instance.Get(SystemDataTableRecord.Type.Item_AwakenWarpStartEnzymeExponent).value;
+            double startAmount = BlSingleton<SystemDataTable>.Instance.Get(SystemDataTableRecord.Type.Item_AwakenWarpStartEnzymeAmount).value;
+            int startExponent = (int)BlSingleton<SystemDataTable>.Instance.Get(SystemDataTableRecord.Type.Item_AwakenWarpStartEnzymeExponent).value;
             // The start enzyme is stored as amount and exponent in the table and expanded here to
             // a single value.
-            BlSingleton<GameSaveDataManager>.Instance.resource.enzyme = CurrencyHelper.GetExponentialCurrencyToTotal(evolveDmg, evolveExp);
+            BlSingleton<GameSaveDataManager>.Instance.resource.enzyme = CurrencyHelper.GetExponentialCurrencyToTotal(startAmount, startExponent);
 
-            evolveDmg = BlSingleton<SystemDataTable>.Instance.Get(SystemDataTableRecord.Type.Item_AwakenWarpStartGoldAmount).value;
-            evolveExp = (int)BlSingleton<SystemDataTable>.Instance.Get(SystemDataTableRecord.Type.Item_AwakenWarpStartGoldExponent).value;
-            double startGoldTotal = CurrencyHelper.GetExponentialCurrencyToTotal(evolveDmg, evolveExp);
+            startAmount = BlSingleton<SystemDataTable>.Instance.Get(SystemDataTableRecord.Type.Item_AwakenWarpStartGoldAmount).value;
+            startExponent = (int)BlSingleton<SystemDataTable>.Instance.Get(SystemDataTableRecord.Type.Item_AwakenWarpStartGoldExponent).value;
+            double startGoldTotal = CurrencyHelper.GetExponentialCurrencyToTotal(startAmount, startExponent);
 
             // The start gold is capped to what the mine can hold.
             if(Bl_CALTETIA.BlSingletonNoneObject<UIMineManager>.Instance.maxGoldNum <= startGoldTotal)

@@ -73,7 +73,7 @@ public class UIPopupImplantInfo : UIPopup
 	public void OnButtonClicked()
 	{
 		int costCrystal = GetCrystalCost();
-		int returnTicket = GetReturnedBiochip();
+		int returnedBiochip = GetReturnedBiochip();
 
 		if (CheckButtonState(costCrystal) == false) return;
 
@@ -85,7 +85,7 @@ public class UIPopupImplantInfo : UIPopup
 		// 액션 해제
 		BlSingleton<GameSaveDataManager>.Instance.gnb_implant.openImplant.Remove(index);
 		// 티켓 돌려줌
-		BlSingleton<GameSaveDataManager>.Instance.gnb_implant.bioChip += returnTicket;
+		BlSingleton<GameSaveDataManager>.Instance.gnb_implant.bioChip += returnedBiochip;
 
 		// 다이아몬드 차감
 
@@ -116,8 +116,7 @@ public class UIPopupImplantInfo : UIPopup
 			sumLevelOfBiochip += BlSingleton<GNBDataTableImplant>.Instance.Get(m_implantType, i).requiredBioChips;
 		}
 
-		int getBiochip = requireChipCount + (int)(sumLevelOfBiochip * rateOfReturn);
-		return getBiochip;
+		return requireChipCount + (int)(sumLevelOfBiochip * rateOfReturn);
 	}
 
 	private int GetCrystalCost()
@@ -150,8 +149,8 @@ public class UIPopupImplantInfo : UIPopup
 
 	private void SetTailContextText()
 	{
-		int returnTicket = GetReturnedBiochip();
-		string context = string.Format("<color=#ffA000>{0}</color>", returnTicket);
+		int returnedBiochip = GetReturnedBiochip();
+		string context = string.Format("<color=#ffA000>{0}</color>", returnedBiochip);
 		context = string.Format(BlSingleton<StringDataTable>.Instance.Get("imp070"), context);
 		m_tailContextText.text = LanguageFontSizeDataTable.SetFontSize(FontSizeType.Mid_A, context);
 	}
