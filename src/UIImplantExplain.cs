@@ -33,7 +33,7 @@ public class UIImplantExplain : MonoBehaviour
 		// Also called after each unlock so the guide disappears with the first implant.
 		if (BlSingleton<GameSaveDataManager>.Instance.gnb_implant.openImplant.Count > 0)
 		{
-			base.gameObject.SetActive(false);
+			gameObject.SetActive(false);
 		}
 	}
 
