@@ -18,9 +18,8 @@ public static partial class Scenes {
             Set(taps[i], "m_unlockImage", icon);
         }
         Set(controller, "m_heroSelectTaps", taps);
-        controller.selectImage = Picture("Select", taps[0].transform.Find("Button"), Art("hero_select"));
-        controller.selectImage.rectTransform.localPosition = new Vector3(0f, 7f, 0f);
-        controller.selectImage.rectTransform.SetSiblingIndex(0);
+        controller.selectImage = Picture("Select", bar.transform, Art("hero_select"));
+        taps[0].SetSelectImage(controller.selectImage, new Vector3(0f, 7f, 0f));
         controller.unlockGlowImage = Picture("Glow", bar.transform, Art("hero_glow"));
         controller.unlockGlowImage.gameObject.SetActive(false);
         bar.SetActive(true);
